@@ -1,0 +1,22 @@
+using System.ComponentModel;
+
+namespace TabManager.Attribute
+{
+    class ResourcesDescriptionAttribute : DescriptionAttribute
+    {
+        public ResourcesDescriptionAttribute(string description) : base(description)
+        {
+        }
+
+        public override string Description => Properties.Resources.ResourceManager.GetString(base.Description);
+    }
+
+    class ResourcesDisplayNameAttribute : DisplayNameAttribute
+    {
+        public ResourcesDisplayNameAttribute(string displayName) : base(displayName)
+        {
+        }
+
+        public override string DisplayName => Properties.Resources.ResourceManager.GetString(base.DisplayName);
+    }
+}

@@ -1,0 +1,8 @@
+namespace TabManager.Model
+{
+    public class PassedValue
+    {
+        public object Source { get; set; }
+        public object Target { get; set; }
+    }
+}
