@@ -19,4 +19,13 @@ namespace TabManager.Attribute
 
         public override string DisplayName => Properties.Resources.ResourceManager.GetString(base.DisplayName);
     }
+
+    class ResourcesCategoryAttribute : CategoryAttribute
+    {
+        public ResourcesCategoryAttribute(string category) : base(category)
+        {
+        }
+
+        protected override string GetLocalizedString(string value) => Properties.Resources.ResourceManager.GetString(value);
+    }
 }

@@ -6,11 +6,11 @@ using Newtonsoft.Json;
 
 namespace TabManager.Attribute
 {
-    public class TabCellTypeStyleTemplateSupportAttributeAttribute : CellTypeStyleTemplateSupportAttribute
+    public class TabCellTypeStyleTemplateSupportAttribute : CellTypeStyleTemplateSupportAttribute
     {
         private List<CellTypeStyleTemplate> _preDefineStyles;
 
-        public TabCellTypeStyleTemplateSupportAttributeAttribute()
+        public TabCellTypeStyleTemplateSupportAttribute()
         {
             var supportStyles = SupportStyles.Padding | SupportStyles.FillBackground | SupportStyles.Foreground |
                                 SupportStyles.FontWeight | SupportStyles.FontFamily | SupportStyles.FontStyle |

@@ -3,6 +3,7 @@ using ServerDesignerCommon.Common;
 using System.ComponentModel;
 using GrapeCity.Forguncy.Commands;
 using GrapeCity.Forguncy.Plugin;
+using TabManager.Attribute;
 using TabManager.Model;
 
 namespace TabManager
