@@ -72,6 +72,18 @@ namespace TabManager.Tests
         }
 
         [Fact]
+        public void LoadedListAndSelectedRowAreAnnouncedToTheView()
+        {
+            var viewModel = new TabViewModel();
+            var changed = new List<string>();
+            viewModel.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+            viewModel.Model = new TabOpenCommand { PageName = "Page2" };
+            Assert.Contains(nameof(TabViewModel.PassedValueList), changed);
+            viewModel.AddPassedValue();
+            Assert.Contains(nameof(TabViewModel.SelectedPassValue), changed);
+        }
+
+        [Fact]
         public void DeleteSelectsTheNextRowThenThePreviousAndKeepsOneRow()
         {
             var viewModel = Load(new TabOpenCommand

@@ -125,7 +125,16 @@ namespace TabManager.ViewModel
 
         #region + - 传参
 
-        public PassedValueListViewModel SelectedPassValue { get; set; }
+        private PassedValueListViewModel _selectedPassValue;
+        public PassedValueListViewModel SelectedPassValue
+        {
+            get => _selectedPassValue;
+            set
+            {
+                _selectedPassValue = value;
+                OnPropertyChanged(nameof(SelectedPassValue));
+            }
+        }
 
         #endregion
 
@@ -194,7 +203,16 @@ namespace TabManager.ViewModel
             }
         }
 
-        public ObservableCollection<PassedValueListViewModel> PassedValueList { get; set; }
+        private ObservableCollection<PassedValueListViewModel> _passedValueList;
+        public ObservableCollection<PassedValueListViewModel> PassedValueList
+        {
+            get => _passedValueList;
+            set
+            {
+                _passedValueList = value;
+                OnPropertyChanged(nameof(PassedValueList));
+            }
+        }
 
         public void AddPassedValue()
         {
