@@ -9,6 +9,7 @@ using System.Reflection;
 using GrapeCity.Forguncy.CellTypes;
 using GrapeCity.Forguncy.Plugin;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
 using ServerDesignerCommon.Common;
 
 namespace TabManager.Example
@@ -30,6 +31,18 @@ namespace TabManager.Example
         public LocationIndicator LocationOf(object obj) => new LocationIndicator(PageName + " > #" + (Objects.IndexOf(obj) + 1) + " " + obj);
     }
 
+    /// <summary>页面文件只能创建插件的单元格类型、命令和公式，不能创建别的类型</summary>
+    public class PageBinder : DefaultSerializationBinder
+    {
+        private static readonly Type[] PageTypes = { typeof(TabCellType), typeof(TabOpenCommand), typeof(Formula) };
+
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            return PageTypes.FirstOrDefault(t => t.FullName == typeName && t.Assembly.GetName().Name == assemblyName)
+                ?? throw new JsonSerializationException("type not allowed in a page file: " + typeName + ", " + assemblyName);
+        }
+    }
+
     public static class Program
     {
         public static int Main(string[] args)
@@ -41,7 +54,7 @@ namespace TabManager.Example
             }
 
             var page = JsonConvert.DeserializeObject<Page>(File.ReadAllText(args[0]),
-                new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto });
+                new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto, SerializationBinder = new PageBinder() });
 
             ListToolbox(typeof(TabCellType), typeof(TabOpenCommand));
             foreach (var obj in page.Objects)
