@@ -17,7 +17,7 @@ namespace TabManager
     {
         public TabCellType()
         {
-            TemplateKey = "_RS_Dark_ThemeStyle2";
+            TemplateKey = TabManagerDefaultStyle.StyleKey;
         }
 
         #region 功能样式
@@ -46,7 +46,7 @@ namespace TabManager
         }
 
         [Browsable(false)]
-        [DefaultValue("_RS_Dark_ThemeStyle2")]
+        [DefaultValue(TabManagerDefaultStyle.StyleKey)]
         public string TemplateKey { get; set; }
 
 
