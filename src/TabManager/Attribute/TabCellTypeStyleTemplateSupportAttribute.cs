@@ -44,7 +44,7 @@ namespace TabManager.Attribute
             {
                 var jsFullPath = Path.GetFullPath(
                     Path.Combine(
-                        Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location.ToString()), "Resources",
+                        Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Resources",
                         "StyleTemplate", "TabManager.js"));
                 var jsonStr = File.ReadAllText(jsFullPath);
 

@@ -26,8 +26,8 @@ namespace TabManager.Control
             activeTabPreview.Child = CreateText(" " + Properties.Resources.TabPlugin_Tab + "1  ");
             normalTabPreview.Child = CreateText(" " + Properties.Resources.TabPlugin_Tab + "2  ");
 
-            tabContainer1.Child = activeTabPreview as UIElement;
-            tabContainer2.Child = normalTabPreview as UIElement;
+            tabContainer1.Child = activeTabPreview;
+            tabContainer2.Child = normalTabPreview;
 
             BackgroundColorActive = drawingHelper.GetBrush(commonStyle?.Background);
 

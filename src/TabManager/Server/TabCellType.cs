@@ -76,7 +76,7 @@ namespace TabManager
             yield return new FindResultItem()
             {
                 Location = location.AppendProperty(TabManager.Properties.Resources.TabPlugin_DefaultPageNameOrURL),
-                Value = DefaultPageOrURL?.ToString()
+                Value = DefaultPageOrURL
             };
         }
 
