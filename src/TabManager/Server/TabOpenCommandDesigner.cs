@@ -11,10 +11,7 @@ namespace TabManager
     {
         public override ICommandEditor GetCommandEditor()
         {
-            var tabOpenCommand = Command;
-            var tabOpenCommandEditor = new TabOpenCommandEditor(tabOpenCommand);
-
-            return tabOpenCommandEditor;
+            return new TabOpenCommandEditor(Command);
         }
 
         string PageNameStr => Command.PageName?.ToString();
