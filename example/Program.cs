@@ -1,5 +1,5 @@
 // The example program does the Forguncy designer's part: it loads the TabManager plug-in's classes on a page file
-// and starts each of its jobs as the designer would (toolbox, checks, references, search, rename).
+// and uses each of them as the designer would (toolbox, checks, references, search, rename).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
